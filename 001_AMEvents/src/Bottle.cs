@@ -1,0 +1,77 @@
+using UnityEngine;
+
+public class Bottle : MonoBehaviour {
+
+	public GameObject smol, save;
+	GameObject p, s;
+	float win = 3f;
+	bool f = true;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		// While Game.countflag is set, drops a smol copy at save's position after 3 s, then every
+		// 3 to 5 s; the copies are children of the bottle.
+		if (Camera.main.GetComponent<Game> ().countflag) {
+			if(win>=0)
+				win-=Time.deltaTime;
+			if(win<=0)
+			{
+				GameObject.Find("drop").GetComponent<MSound>().play(0);
+				p = Instantiate(smol) as GameObject;
+				p.transform.parent = gameObject.transform;
+				p.transform.position = save.transform.position;
+				win = Random.Range(3f, 5f);
+			}
+		}
+	}
+	public void Invert()
+	{
+		// f makes this run once, so repeated hits add no second collider or timer.
+		if (f) {
+			f = false;
+			Destroy (gameObject.GetComponent<PolygonCollider2D>());
+			gameObject.AddComponent<CircleCollider2D>().radius = 2;
+			gameObject.GetComponent<CircleCollider2D> ().isTrigger = true;
+			Invoke("del", 0.5f);
+		}
+	}
+
+	void del()
+	{
+		Destroy (gameObject);
+	}
+	void OnTriggerEnter2D(Collider2D qwe)
+	{
+		if(qwe.gameObject.tag=="tikvi")
+		{
+			Camera.main.GetComponent<Game>().pumpingdelf = false;
+			s = qwe.gameObject;
+			qwe.rigidbody2D.fixedAngle = true;
+			qwe.rigidbody2D.gravityScale = 0;
+			qwe.gameObject.GetComponent<Animator>().SetBool("flag", false);
+			for(int i = 0; i<qwe.gameObject.transform.childCount; i++)
+			{
+				LeanTween.alpha(qwe.gameObject.transform.GetChild(i).gameObject, 0, 0.1f);
+			}
+			// Failure is reported 0.45 s later; if the bottle is destroyed first, it is not
+			// reported.
+			Invoke("sss", 0.45f);
+		}
+		if(qwe.gameObject.tag == "beton")
+		{
+			qwe.gameObject.GetComponent<deldosk>().deldest(1.5f);
+		}
+	}
+	void deltikvi()
+	{
+		Destroy (s);
+	}
+	void sss()
+	{
+		Camera.main.GetComponent<Game> ().Complete (false, 0);
+	}
+}

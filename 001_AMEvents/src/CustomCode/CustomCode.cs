@@ -1,0 +1,8 @@
+namespace CustomCode
+{
+	/// <summary>
+	/// Signature for parameterless, void event callbacks.
+	/// </summary>
+	public delegate void EmptyEventHandler();
+
+}

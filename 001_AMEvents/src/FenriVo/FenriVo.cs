@@ -1,0 +1,8 @@
+namespace FenriVo
+{
+	/// <summary>
+	/// Handler type for events that pass no data and return nothing.
+	/// </summary>
+	public delegate void EmptyEventHandler();
+
+}

@@ -1,0 +1,94 @@
+using UnityEngine;
+
+public class boombtut : MonoBehaviour {
+	bool f;
+	Vector2 dist;
+	float win = 0.2f;
+	public bool flag = true;
+	float wintime = 4f;
+	// Use this for initialization
+	void Awake () {
+	
+	}
+	
+	void Start () {
+		Invoke ("fb", 0.1f);
+	}
+	// Update is called once per frame
+	void Update () {
+		if (f) {
+			if(gameObject.GetComponent <Rigidbody2D>().velocity.x == 0)
+			{
+				for(int i = 0; i<gameObject.transform.childCount; i++)
+				{
+					gameObject.transform.GetChild(i).gameObject.SetActive(false);
+				}
+				st();
+			}
+			if(wintime >= 0)
+				wintime -= Time.deltaTime;
+			// Unlike boom, the timeout only hides children; the body keeps its physics settings.
+			if(wintime <= 0)
+			{
+				for(int i = 0; i<gameObject.transform.childCount; i++)
+				{
+					gameObject.transform.GetChild(i).gameObject.SetActive(false);
+				}
+				st();
+			}
+		}
+	}
+	void st()
+	{
+		gameObject.GetComponent<Animator>().SetBool("flag", false);
+	}
+	
+	void newpol()
+	{
+		Destroy (gameObject.GetComponent<PolygonCollider2D>());
+		rigidbody2D.gravityScale = 0;
+		// Restarts the sound on every call, even while it is playing.
+		GameObject.Find ("bds").GetComponent<AudioSource> ().Play ();
+		gameObject.AddComponent<CircleCollider2D> ();
+		gameObject.GetComponent<CircleCollider2D> ().isTrigger = true;
+		gameObject.GetComponent<CircleCollider2D> ().radius = 2.5f;
+		gameObject.GetComponent<CircleCollider2D> ().sharedMaterial = Resources.Load<PhysicsMaterial2D>("material/boom");
+	}
+	
+	/// <summary>
+	/// Destroys at once and changes no Game counters.
+	/// </summary>
+	void del()
+	{
+		Destroy (gameObject);
+	}
+	void fb()
+	{
+		f = true;
+	}
+	
+	void OnTriggerEnter2D(Collider2D qwe)
+	{
+		check.checks (qwe, transform.position);
+	}
+	void OnCollisionEnter2D(Collision2D qwe)
+	{
+		if(!GameObject.Find("prig").GetComponent<AudioSource>().isPlaying)
+        {
+            GameObject.Find("prig").GetComponent<AudioSource>().Play();
+        }
+		// A bottle hit freezes the bomb as kinematic but leaves it in the scene.
+		if(qwe.gameObject.tag=="botl")
+		{
+			GameObject.Find ("sndbutl").GetComponent<AudioSource> ().Play ();
+			f = true;
+			wintime = -1f;
+			rigidbody2D.fixedAngle = true;
+			rigidbody2D.isKinematic = true;
+			rigidbody2D.gravityScale = 0;
+			rigidbody2D.velocity = Vector2.zero;
+			qwe.gameObject.GetComponent<Animator>().SetBool("flag", false);
+			qwe.gameObject.GetComponent<Bottle>().Invert();
+		}
+	}
+}

@@ -1,5 +1,4 @@
 using UnityEngine;
-using AMUtils;
 
 using Debug = UnityEngine.Debug;
 using Object = UnityEngine.Object;

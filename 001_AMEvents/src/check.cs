@@ -221,7 +221,7 @@ public class check : MonoBehaviour {
 				GameObject.Find("sndbutl").GetComponent<AudioSource>().Play();
 			}
 			qwe.gameObject.GetComponent<Animator>().SetBool("flag",false);
-			qwe.gameObject.GetComponent<Bottle>().inv();
+			qwe.gameObject.GetComponent<Bottle>().Invert();
 		}
 		if(qwe.gameObject.tag == "dinomit")
 		{

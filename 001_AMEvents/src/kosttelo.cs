@@ -13,13 +13,13 @@ public class kosttelo : MonoBehaviour
 
     }
     void Update() {
-        if (telo.GetComponent<hero>().f == true)
+        if (telo.GetComponent<hero>().shotReady == true)
         {
 
             telo.GetComponent<SpriteRenderer>().enabled = false;
             gameObject.GetComponent<Animator>().SetBool("flag", false);
             telo.GetComponent<hero>().newbomb();
-            telo.GetComponent<hero>().f = false;
+            telo.GetComponent<hero>().shotReady = false;
 
         }
     }

@@ -18,13 +18,13 @@ public class kostello2 : MonoBehaviour
     }
     void Update()
     {
-        if (telo.GetComponent<herotuttorial>().f == true)
+        if (telo.GetComponent<herotuttorial>().shotReady == true)
         {
 
             telo.GetComponent<SpriteRenderer>().enabled = false;
             gameObject.GetComponent<Animator>().SetBool("flag", false);
             telo.GetComponent<herotuttorial>().newbomb();
-            telo.GetComponent<herotuttorial>().f = false;
+            telo.GetComponent<herotuttorial>().shotReady = false;
 
         }
     }

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class MStar : MSprite {
+
+	void OnEnable() {
+		alpha = 1;
+	}
+
+}

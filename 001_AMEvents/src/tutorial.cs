@@ -126,6 +126,7 @@ public class tutorial : MPopup {
 				setting.SetActive(false);
 		}else{
 			MSound.resumeAll();
+			Camera.main.GetComponent<Game>().countflag=true;
 			base.OnBackClick();
 			Destroy(gameObject);
 		}

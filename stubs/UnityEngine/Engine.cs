@@ -237,7 +237,8 @@ namespace UnityEngine
 		internal static void SendMouseMessages() {
 			Camera cam = Camera.main;
 			if (cam == null) return;
-			Collider2D hit = Physics2D.Colliders().Where(c => c.OverlapPoint(cam.ScreenToWorldPoint(mousePosition)))
+			Vector2 point = cam.ScreenToWorldPoint(mousePosition);
+			Collider2D hit = Physics2D.Colliders().Where(c => c.OverlapPoint(point))
 				.OrderBy(c => c.transform.position.z).FirstOrDefault();
 			GameObject over = hit != null ? hit.gameObject : null;
 			if (GetMouseButtonDown(0)) {

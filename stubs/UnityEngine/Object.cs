@@ -61,7 +61,7 @@ namespace UnityEngine
 		public void SetActive(bool value) {
 			bool was = activeInHierarchy;
 			active = value;
-			if (!was && activeInHierarchy) Engine.Awaken(this);
+			if (!was && activeInHierarchy && !Engine.loading) Engine.Awaken(this);
 		}
 
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }

@@ -25,7 +25,7 @@ namespace UnityEngine
 		public static void Load(Action build) {
 			loading = true;
 			try { build(); } finally { loading = false; }
-			foreach (GameObject g in objects.ToArray()) if (g.activeInHierarchy) Awaken(g);
+			foreach (GameObject g in objects.ToArray()) if (g.transform.parent == null && g.activeInHierarchy) Awaken(g);
 		}
 
 		public static void Run(float seconds) { for (int i = 0; i < Math.Round(seconds * 60); i++) Step(); }

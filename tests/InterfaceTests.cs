@@ -242,7 +242,6 @@ public class InterfaceTests : SceneTest {
 			b.Center = Level.Make("c", 0, 0, g).AddComponent<SpriteRenderer>();
 			b.Right = Level.Make("r", 0, 0, g).AddComponent<SpriteRenderer>();
 			t.transform.parent = g.transform;
-			t.GetComponent<TextMesh>().characterSize = 0.5f;
 			b.TextLbl = t.AddComponent<MLabel>();
 			b.Wide = Level.Blank(3, 1);
 			b.defaultWidth = 3;
@@ -333,12 +332,17 @@ public class InterfaceTests : SceneTest {
 			Engine.Run(0.1f);
 		}
 		range.pause();
-		range.gotoAndStop(4);
 		Engine.Run(0.1f);
-		Assert.Equal("4", Shown(range));
+		Assert.Equal("2", Shown(range));
 		range.resume();
 		Engine.Run(0.1f);
-		Assert.Contains(Shown(range), "23");
+		Assert.Equal("3", Shown(range));
+		range.gotoAndStop(4);
+		Engine.Run(0.2f);
+		Assert.Equal("4", Shown(range));
+		range.play(2, 3);
+		Engine.Run(0.25f);
+		Assert.Equal("2", Shown(range));
 	}
 
 	[Fact]

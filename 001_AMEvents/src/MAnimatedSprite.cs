@@ -81,6 +81,7 @@ public class MAnimatedSprite : MSprite
 		this.once = once;
 		if(once) _complete = complete;
 		_current = _startFrame;
+		time = 0;
 		showCurrentFrame();
 		playing = true;
 	}
@@ -103,6 +104,7 @@ public class MAnimatedSprite : MSprite
 	}
 
 	public void gotoAndStop(int frame) {
+		playing = false;
 		_current = Mathf.Max(Mathf.Min(frames.Length-1, frame-1), 0); 
 		showCurrentFrame();
 	}

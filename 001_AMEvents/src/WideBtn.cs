@@ -100,7 +100,7 @@ public class WideBtn : MButton {
 
         if (TextLbl.width * scale > Center.bounds.size.x + Left.bounds.size.x * 0.9f)
         {
-            scale = (Center.bounds.size.x + Left.bounds.size.x * 0.9f) / (TextLbl.width * scale);
+            scale = (Center.bounds.size.x + Left.bounds.size.x * 0.9f) / TextLbl.width;
         }
 
         TextLbl.textSize = TextLbl.textSize * scale;

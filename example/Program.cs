@@ -62,8 +62,8 @@ public static class Level {
 		return ground;
 	}
 
-	/// <summary>The bomb prefab: its blast clip calls newpol, then del.</summary>
-	public static GameObject Bomb() {
+	/// <summary>The bomb prefab with its script (boom, or boombtut in the tutorial): its blast clip calls newpol, then del.</summary>
+	public static GameObject Bomb<T>() where T : MonoBehaviour {
 		GameObject bomb = Make("bomb", 0, 0);
 		bomb.SetActive(false);
 		bomb.AddComponent<SpriteRenderer>().sprite = Blank(0.4f, 0.4f);
@@ -73,7 +73,7 @@ public static class Level {
 		blast.SetBool("flag", true);
 		blast.AddEvent("flag", false, 0.1f, "newpol");
 		blast.AddEvent("flag", false, 0.5f, "del");
-		bomb.AddComponent<boom>();
+		bomb.AddComponent<T>();
 		return bomb;
 	}
 
@@ -131,7 +131,7 @@ public static class Level {
 		Engine.Load(() => {
 			game = Camera(3, 2);
 			Ground(0, -4.5f, 40);
-			Thrower(-6, -3.5f, Bomb());
+			Thrower(-6, -3.5f, Bomb<boom>());
 			Pumpkin("pumpkin1", 2, -3.5f);
 			Pumpkin("pumpkin2", 5, -3.5f);
 			Make("level", 0, 0).AddComponent<levelGame>();

@@ -53,7 +53,7 @@ public class InterfaceTests : SceneTest {
 		tutorial t = null;
 		Engine.Load(() => {
 			Level.Camera(3, 2);
-			GameObject pop = Level.Make("tutorial", 0, 0), body = Level.Make("hero", -6, -3, pop), slider = Level.Make("slider", -6, -2, pop), arm = Level.Make("arm", -6, -3, pop), bomb = Prefab("bomb");
+			GameObject pop = Level.Make("tutorial", 0, 0), body = Level.Make("hero", -6, -3, pop), slider = Level.Make("slider", -6, -2, pop), arm = Level.Make("arm", -6, -3, pop), bomb = Level.Bomb<boombtut>();
 			t = pop.AddComponent<tutorial>();
 			Sr(t.PodObject = Level.Make("pod", 0, 0, pop), 8, 5);
 			(t.hand = Level.Make("hand", 0, 0, pop)).AddComponent<Rigidbody2D>().isKinematic = true;
@@ -80,13 +80,6 @@ public class InterfaceTests : SceneTest {
 			h.slid = slider.AddComponent<MSlider>();
 			arm.AddComponent<kostello2>().telo = body;
 			arm.AddComponent<Animator>();
-			bomb.AddComponent<Rigidbody2D>();
-			bomb.AddComponent<PolygonCollider2D>();
-			Animator a = bomb.AddComponent<Animator>();
-			a.SetBool("flag", true);
-			a.AddEvent("flag", false, 0.1f, "newpol");
-			a.AddEvent("flag", false, 0.5f, "del");
-			bomb.AddComponent<boombtut>();
 		});
 		return t;
 	}

@@ -6,7 +6,7 @@ public class LevelTests : SceneTest {
 	hero h;
 
 	void Aim() {
-		Engine.Load(() => { game = Level.Camera(3, 1); h = Level.Thrower(-6, -3.5f, Level.Bomb()); });
+		Engine.Load(() => { game = Level.Camera(3, 1); h = Level.Thrower(-6, -3.5f, Level.Bomb<boom>()); });
 		Drag(0, 0, true);
 	}
 
@@ -59,7 +59,7 @@ public class LevelTests : SceneTest {
 				no.tag = "no";
 				no.AddComponent<BoxCollider2D>().size = new Vector2(0.2f, 2);
 			}
-			((GameObject)Object.Instantiate(Level.Bomb())).transform.position = new Vector3(0, -3.8f, 0);
+			((GameObject)Object.Instantiate(Level.Bomb<boom>())).transform.position = new Vector3(0, -3.8f, 0);
 		});
 		Engine.Run(1);
 		Assert.Null(Object.FindObjectOfType<boom>());

@@ -23,7 +23,7 @@ public class ObjectTests : SceneTest {
 
 	// A thrown bomb landing at (x, y): it stops and blasts as in a level.
 	static void Blast(float x, float y) {
-		((GameObject)Object.Instantiate(Level.Bomb())).transform.position = new Vector3(x, y, 0);
+		((GameObject)Object.Instantiate(Level.Bomb<boom>())).transform.position = new Vector3(x, y, 0);
 	}
 
 	static void Until(System.Func<bool> done) { for (int i = 0; i < 600 && !done(); i++) Engine.Step(); }

@@ -137,13 +137,6 @@ namespace UnityEngine
 			this.a = a;
 		}
 
-		public Color(float r, float g, float b) {
-			this.r = r;
-			this.g = g;
-			this.b = b;
-			this.a = 1f;
-		}
-
 		public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
 		public static Color green { get { return new Color(0f, 1f, 0f, 1f); } }
 		public static Color blue { get { return new Color(0f, 0f, 1f, 1f); } }
@@ -175,13 +168,6 @@ namespace UnityEngine
 
 		public Vector3 extents { get { return size / 2f; } }
 		public Vector3 max { get { return center + extents; } }
-		public Vector3 min { get { return center - extents; } }
-
-		public bool Contains(Vector3 p) {
-			Vector3 lo = min;
-			Vector3 hi = max;
-			return p.x >= lo.x && p.x <= hi.x && p.y >= lo.y && p.y <= hi.y;
-		}
 	}
 
 	public struct Ray {
@@ -193,15 +179,8 @@ namespace UnityEngine
 			m_Direction = direction.normalized;
 		}
 
-		public Vector3 origin {
-			get { return m_Origin; }
-			set { m_Origin = value; }
-		}
-
-		public Vector3 direction {
-			get { return m_Direction; }
-			set { m_Direction = value.normalized; }
-		}
+		public Vector3 origin { get { return m_Origin; } }
+		public Vector3 direction { get { return m_Direction; } }
 	}
 
 	public static class Mathf {

@@ -71,8 +71,13 @@ namespace UnityEngine
 			NotificationServices.Reset();
 		}
 
+		/// <summary>The components of every active object, as a list taken now.</summary>
+		internal static List<T> Active<T>() where T : Component {
+			return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().ToList();
+		}
+
 		static IEnumerable<MonoBehaviour> Running(bool started) {
-			return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>()
+			return Active<MonoBehaviour>()
 				.Where(b => b.enabled && b.awoken && b.started == started).ToList().Where(b => !b.destroyed && b.gameObject.activeInHierarchy);
 		}
 

@@ -36,7 +36,7 @@ namespace UnityEngine
 		public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
 		public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
 		static IEnumerable<Object> FindObjectsOfType(Type type) {
-			return Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).Where(c => type.IsInstanceOfType(c)).ToList();
+			return Engine.Active<Component>().Where(c => type.IsInstanceOfType(c));
 		}
 	}
 

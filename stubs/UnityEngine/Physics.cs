@@ -117,7 +117,7 @@ namespace UnityEngine
 		static HashSet<KeyValuePair<Collider2D, Collider2D>> touching = new HashSet<KeyValuePair<Collider2D, Collider2D>>();
 
 		internal static List<Collider2D> Colliders() {
-			return Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Collider2D>().Where(c => c.enabled && !c.destroyed).ToList();
+			return Engine.Active<Collider2D>().Where(c => c.enabled && !c.destroyed).ToList();
 		}
 
 		/// <summary>The nearest enabled collider on the ray, triggers included; a zero direction tests the origin alone.</summary>
@@ -131,7 +131,7 @@ namespace UnityEngine
 
 		internal static void Step() {
 			float dt = Time.deltaTime;
-			foreach (Rigidbody2D b in Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Rigidbody2D>().ToList()) {
+			foreach (Rigidbody2D b in Engine.Active<Rigidbody2D>()) {
 				if (b.dynamic && !b.resting) b.velocity.y -= 9.81f * b.gravityScale * dt;
 				b.transform.position += (Vector3)(b.velocity * dt);
 				b.resting = false;

@@ -66,7 +66,7 @@ public class InterfaceTests : SceneTest {
 			(t.label = Level.Label("help", 0, 2)).AddComponent<MLabel>();
 			t.label.transform.parent = pop.transform;
 			t.Zone1 = Prefab("z"); t.Zone2 = Prefab("z"); t.Zone3 = Prefab("z"); t.Zone4 = Prefab("z");
-			t.PumPrefab = Prefab("pump"); t.botl = Prefab("botl"); t.beton = Prefab("beton"); t.block = Prefab("block"); t.block2 = Prefab("block2");
+			t.PumPrefab = Level.Pumpkin("pump", 0, 0); t.PumPrefab.tag = "tikvitutor"; t.PumPrefab.rigidbody2D.isKinematic = true; t.PumPrefab.SetActive(false); t.botl = Prefab("botl"); t.beton = Prefab("beton"); t.block = Prefab("block"); t.block2 = Prefab("block2");
 			t.telo = body;
 			Sr(body, 1, 1);
 			herotuttorial h = body.AddComponent<herotuttorial>();
@@ -96,8 +96,11 @@ public class InterfaceTests : SceneTest {
 			boombtut b = WaitBomb(1.5f);
 			Assert.True(b.rigidbody2D.velocity.x > 0);
 			if (way == 0) {
-				Engine.Run(5);
+				for (int i = 0; i < 300 && b; i++) Engine.Step();
 				Assert.True(b == null);
+				int pieces = 0;
+				for (int c = 0; c < t.transform.childCount; c++) if (t.transform.GetChild(c).name == "pump piece") pieces++;
+				Assert.Equal(2, pieces);
 				Assert.NotNull(WaitBomb(10));
 				Click(t.resumeBtn.transform.position);
 			} else if (way == 1) {
@@ -132,13 +135,13 @@ public class InterfaceTests : SceneTest {
 		DiffusionCustomDD d = null;
 		Engine.Load(() => {
 			Level.Camera(3, 2);
-			Level.Label("score", 0, 4);
 			Sr(Level.Make("blur", 0, 0), 1, 1).gameObject.AddComponent<PlaneScreen>();
 			GameObject panel = Level.Label("panel", 0, 0), g = Level.Make("share", 0, -3);
 			panel.SetActive(false);
 			confirmPannelScript c = panel.AddComponent<confirmPannelScript>();
 			c.closeBtn = Button("close", 3, 3, panel);
 			c.textLabel = panel.AddComponent<MLabel>();
+			Level.Label("score", 0, 4).transform.parent = g.transform;
 			d = g.AddComponent<DiffusionCustomDD>();
 			d.diffusion = g.AddComponent<Diffusion>();
 			d.shareToFB = Button("fb", -3, -3);
@@ -168,6 +171,9 @@ public class InterfaceTests : SceneTest {
 		Assert.Equal("Thanks for sharing\non Facebook", p.textLabel.text);
 		Click(p.closeBtn.transform.position);
 		Assert.True(p == null);
+		Object.Destroy(d.gameObject);
+		Engine.Step();
+		Assert.True(d == null && score == null);
 	}
 
 	[Fact]
@@ -206,7 +212,8 @@ public class InterfaceTests : SceneTest {
 	public void CarouselTurnsByArrowAndDrag() {
 		DragScroller s = Ring();
 		Transform first = s.transform.GetChild(0);
-		Turn(s.rightarrow.transform.position, 0);
+		Click(s.rightarrow.transform.position);
+		Turn(s.leftarrow.transform.position, 0);
 		Assert.Equal(2, s.current_item_number);
 		Near(s.points[1], first.position);
 		Turn(s.transform.position, -120);
@@ -336,6 +343,9 @@ public class InterfaceTests : SceneTest {
 		range.play(2, 3);
 		Engine.Run(0.25f);
 		Assert.Equal("2", Shown(range));
+		seq.play(2, 3);
+		Engine.Run(0.15f);
+		Assert.Equal("3", Shown(seq));
 	}
 
 	[Fact]

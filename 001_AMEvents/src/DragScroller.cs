@@ -51,13 +51,13 @@ public class DragScroller : MonoBehaviour
 
 	void left_arrow_onclick_handler()
 		{
-		is_next_button_pressed = false;
+		if (!is_in_move) is_next_button_pressed = false;
 		move_to_other_mode();
 		}
 
 	void right_arrow_onclick_handler()
 		{
-		is_next_button_pressed = true;
+		if (!is_in_move) is_next_button_pressed = true;
 		move_to_other_mode();
 		}
 

@@ -76,6 +76,7 @@ public class MAnimatedSprite : MSprite
 
 	public void play(int startFrame = 1, int endFrame = -1, bool once = false, Func complete = null) {
 		stop(false);
+		sequence = null;
 		_startFrame = startFrame-1;
 		_endFrame = endFrame > 0 ? endFrame-1 : frames.Length-1;
 		this.once = once;
@@ -92,6 +93,7 @@ public class MAnimatedSprite : MSprite
 		if(sequence == null || sequence.Length == 0 || sequence[0] < 1 || sequence[0] > this.frames.Length) return;
 		_current = sequence[0] - 1;
 		play(_current+1, -1, once, complete);
+		sequence = frames;
 	}
 
 	public void stop(bool complete = false) {

@@ -150,7 +150,7 @@ public class check : MonoBehaviour {
 			{
 				qq[p] = qwe.gameObject.transform.GetChild(p).gameObject;
 			}
-			for(int p=0; p<qwe.gameObject.transform.childCount; p++)
+			for(int p=0; p<qq.Length; p++)
 			{
 				// Pieces are moved under "tutorial", so they go when that object is destroyed.
 				// They fade in 1 s.

@@ -118,8 +118,8 @@ namespace UnityEngine
 			GameObject g = o as GameObject;
 			Component c = o as Component;
 			if (g != null) {
-				foreach (Transform t in g.transform.children.ToArray()) DestroyNow(t.gameObject);
 				foreach (Component k in g.components.ToArray()) DestroyNow(k);
+				foreach (Transform t in g.transform.children.ToArray()) DestroyNow(t.gameObject);
 				g.transform.parent = null;
 				objects.Remove(g);
 			} else if (c != null) {

@@ -61,11 +61,11 @@ public class InterfaceTests : SceneTest {
 			t.Sprites = new Sprite[2];
 			(t.exit = Level.Make("exit", 0, 0, pop)).AddComponent<BoxCollider2D>();
 			t.exit.AddComponent<exit>().tutor = pop;
-			t.resumeBtn = Button("resume", 0, -2, pop);
+			t.resumeBtn = Button("resume", 3, -4, pop);
 			t.setting = Level.Make("setting", 0, 0, pop);
 			(t.label = Level.Label("help", 0, 2)).AddComponent<MLabel>();
 			t.label.transform.parent = pop.transform;
-			t.Zone1 = Prefab("z"); t.Zone2 = Prefab("z"); t.Zone3 = Prefab("z"); t.Zone4 = Prefab("z");
+			(t.Zone1 = Prefab("z")).transform.position = new Vector3(-3.3f, -3, 0); t.Zone2 = Prefab("z"); t.Zone3 = Prefab("z"); t.Zone4 = Prefab("z");
 			t.PumPrefab = Level.Pumpkin("pump", 0, 0); t.PumPrefab.tag = "tikvitutor"; t.PumPrefab.rigidbody2D.isKinematic = true; t.PumPrefab.SetActive(false); t.botl = Prefab("botl"); t.beton = Prefab("beton"); t.block = Prefab("block"); t.block2 = Prefab("block2");
 			t.telo = body;
 			Sr(body, 1, 1);
@@ -91,10 +91,17 @@ public class InterfaceTests : SceneTest {
 			Game game = (Game)MScene.instance;
 			Assert.False(game.countflag);
 			Assert.StartsWith("Press on", t.label.GetComponent<MLabel>().text);
-			Engine.Run(3.5f);
+			if (way == 1) {
+				// The pointer rests on the close button while the hand taps, then leaves it.
+				t.exit.name = "knopka";
+				Input.SetMouse(Camera.main.WorldToScreenPoint(t.exit.transform.position), false);
+				Engine.Run(1.2f);
+				Input.SetMouse(Vector3.zero, false);
+			}
+			Engine.Run(way == 1 ? 2.3f : 3.5f);
 			Assert.InRange(t.telo.transform.eulerAngles.z, 1, 89);
 			boombtut b = WaitBomb(1.5f);
-			Assert.True(b.rigidbody2D.velocity.x > 0);
+			Assert.True(b.rigidbody2D.velocity.x > 0 && b.transform.position.x < -4);
 			if (way == 0) {
 				for (int i = 0; i < 300 && b; i++) Engine.Step();
 				Assert.True(b == null);

@@ -50,7 +50,7 @@ public class LevelTests : SceneTest {
 	GameObject Blast(bool wall) {
 		GameObject pumpkin = null;
 		Engine.Load(() => {
-			game = Level.Camera(3, 1);
+			game = Level.Camera(3, wall ? 2 : 1);
 			game.countflag = false;
 			Level.Ground(0, -4.5f, 20);
 			pumpkin = Level.Pumpkin("pumpkin", 2, -3.5f);
@@ -58,6 +58,10 @@ public class LevelTests : SceneTest {
 				GameObject no = Level.Make("wall", 1, -3);
 				no.tag = "no";
 				no.AddComponent<BoxCollider2D>().size = new Vector2(0.2f, 2);
+				// Rolls into the blast after the shielded pumpkin was checked.
+				Rigidbody2D late = Level.Pumpkin("late", -5, -3.5f).rigidbody2D;
+				late.isKinematic = true;
+				late.velocity = new Vector2(5, 0);
 			}
 			((GameObject)Object.Instantiate(Level.Bomb<boom>())).transform.position = new Vector3(0, -3.8f, 0);
 		});
@@ -78,6 +82,7 @@ public class LevelTests : SceneTest {
 	public void ANoObjectInTheWayShieldsThePumpkin() {
 		Assert.True(Blast(true) != null);
 		Assert.Equal(1, game.contpump);
+		Assert.Null(GameObject.Find("late"));
 	}
 
 	[Fact]

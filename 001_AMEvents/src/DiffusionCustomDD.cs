@@ -141,6 +141,7 @@ public class DiffusionCustomDD : MonoBehaviour {
             {
                 tx.gameObject.renderer.enabled = true;
             }
+            textMeshToDisable = null;
         }
     }
 

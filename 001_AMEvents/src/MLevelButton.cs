@@ -19,8 +19,7 @@ public class MLevelButton : MButton
 		{
 
 		for (int i = 0; i < stars.Length; i++) {
-			if (i < max)
-				stars[i].enabled = true;
+			stars[i].enabled = i < max;
 		}
 		}
 

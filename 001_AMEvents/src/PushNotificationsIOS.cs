@@ -24,8 +24,8 @@ public class PushNotificationsIOS : MonoBehaviour
 		list.Clear();
 		currentMessage = null;
 	    TextAsset textAsset = (TextAsset)Resources.Load("notification") as TextAsset;
-		// One message per line; a trailing newline adds an empty entry that can be picked.
-		string[] messages = textAsset.text.Split('\n');
+		// One message per line; empty lines are skipped.
+		string[] messages = textAsset.text.Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
         list.AddRange(messages);
 		Invoke("inv", 0.1f);
 	}

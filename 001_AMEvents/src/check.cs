@@ -16,8 +16,8 @@ public class check : MonoBehaviour {
 	}
 	/// <summary>
 	/// For the five breakable tags, the blast only counts if a ray from the source toward the
-	/// target first hits something not tagged "no". The source's collider is switched back on only
-	/// on the path where checks runs.
+	/// target first hits something not tagged "no". The source's collider is off only while the
+	/// ray is cast.
 	/// </summary>
 	public static void proverka(Collider2D qwe, Transform vec)
 	{
@@ -32,9 +32,9 @@ public class check : MonoBehaviour {
 			if(qw.collider.gameObject.tag != "no")
 			{
 				check.checks(qwe,vec.position);
-				vec.gameObject.collider2D.enabled = true;
 			}
 		}
+		vec.gameObject.collider2D.enabled = true;
 		}
 		if(qwe.gameObject.tag=="box")
 		{
@@ -45,9 +45,9 @@ public class check : MonoBehaviour {
 				if(qw.collider.gameObject.tag != "no")
 				{
 					check.checks(qwe,vec.position);
-					vec.gameObject.collider2D.enabled = true;
 				}
 			}
+			vec.gameObject.collider2D.enabled = true;
 		}
 		if(qwe.gameObject.tag=="botl")
 		{
@@ -58,9 +58,9 @@ public class check : MonoBehaviour {
 				if(qw.collider.gameObject.tag != "no")
 				{
 					check.checks(qwe,vec.position);
-					vec.gameObject.collider2D.enabled = true;
 				}
 			}
+			vec.gameObject.collider2D.enabled = true;
 		}
 		if(qwe.gameObject.tag=="dinomit")
 		{
@@ -71,9 +71,9 @@ public class check : MonoBehaviour {
 				if(qw.collider.gameObject.tag != "no")
 				{
 					check.checks(qwe,vec.position);
-					vec.gameObject.collider2D.enabled = true;
 				}
 			}
+			vec.gameObject.collider2D.enabled = true;
 		}
 		if(qwe.gameObject.tag=="roket")
 		{
@@ -84,9 +84,9 @@ public class check : MonoBehaviour {
 				if(qw.collider.gameObject.tag != "no")
 				{
 					check.checks(qwe,vec.position);
-					vec.gameObject.collider2D.enabled = true;
 				}
 			}
+			vec.gameObject.collider2D.enabled = true;
 		}
 	}
 	/// <summary>

@@ -39,6 +39,7 @@ public class herotuttorial : MonoBehaviour {
 		{
 		if(tutorial1.GetComponent<tutorial>().flag)
 		{
+			mouseOnPause=false;
 			Ray ray=Camera.main.ScreenPointToRay(Input.mousePosition);
 			RaycastHit2D hit = Physics2D.Raycast(ray.origin,ray.direction);
 			if(hit.collider!=null)
@@ -122,7 +123,7 @@ public class herotuttorial : MonoBehaviour {
 	public void newbomb()
 	{
 		p = Instantiate (bomb) as GameObject;
-			p.transform.position = SpawnPoint.transform.localPosition;
+			p.transform.position = SpawnPoint.transform.position;
 		p.transform.eulerAngles = SpawnPoint.transform.eulerAngles;
 		// Parented to tutorial1 so the bomb is removed along with the tutorial.
 		p.transform.parent = tutorial1.transform;

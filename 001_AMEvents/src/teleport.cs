@@ -40,7 +40,7 @@ public class teleport : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D qwe){
 
 		
-		if (qwe.gameObject.tag == "bbb") {
+		if (qwe.gameObject.tag == "bbb" && !f) {
 
 			GameObject.Find("sndtruba").GetComponent<AudioSource>().Play();
 			s=qwe.gameObject;

@@ -127,6 +127,7 @@ public class tutorial : MPopup {
 		}else{
 			MSound.resumeAll();
 			Camera.main.GetComponent<Game>().countflag=true;
+			Camera.main.GetComponent<Game>().oblakoflag=true;
 			base.OnBackClick();
 			Destroy(gameObject);
 		}

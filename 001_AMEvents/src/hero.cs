@@ -70,7 +70,7 @@ public class hero : MonoBehaviour {
 					dist.Normalize();
 					angle = Mathf.Atan2(dist.y,dist.x);
 					// Converts radians to degrees.
-					angle *= 57.29578f;
+					angle *= Mathf.Rad2Deg;
 					// Rotation and the stored throw direction dist2 change only inside -35..60
 					// degrees. Outside that range the last accepted direction is kept, but power
 					// still follows the mouse.
@@ -83,7 +83,7 @@ public class hero : MonoBehaviour {
 					dist2 = mousepos2 - transform.position;
 					dist2.Normalize();
 					angle2 = Mathf.Atan2(dist.y,dist.x);
-					angle2 *= 57.29578f;
+					angle2 *= Mathf.Rad2Deg;
 					transform.localScale = new Vector2(1,1);
 					Aim.transform.localScale = new Vector2(1,1);
 					Aim.transform.localPosition = new Vector3(0,0,0);

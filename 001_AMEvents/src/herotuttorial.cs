@@ -60,7 +60,7 @@ public class herotuttorial : MonoBehaviour {
 					dist = mousepos - transform.position;
 					dist.Normalize();
 					angle = Mathf.Atan2(dist.y,dist.x);
-					angle *= 57.29578f;
+					angle *= Mathf.Rad2Deg;
 					// Unlike hero, there is no angle limit; the tutorial hand sets any direction.
 					transform.localScale = new Vector2(1,1);
 					Aim.transform.localScale = new Vector2(1,1);

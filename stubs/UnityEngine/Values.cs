@@ -185,6 +185,7 @@ namespace UnityEngine
 
 	public static class Mathf {
 		public const float PI = (float)Math.PI;
+		public const float Rad2Deg = 180f / PI;
 
 		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
 		public static float Cos(float f) { return (float)Math.Cos(f); }

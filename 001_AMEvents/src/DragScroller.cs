@@ -82,8 +82,7 @@ public class DragScroller : MonoBehaviour
 			new_object.GetComponent<SpriteRenderer> ().sprite = items [i];
 			new_object.transform.position = new Vector3 (points [i].x, points [i].y, new_object.transform.position.z);
 
-			var alfa_color = y_to_alpha (points [i].y);
-			new_object.GetComponent<MSprite> ().alpha = alfa_color;
+			new_object.GetComponent<MSprite> ().alpha = y_to_alpha (points [i].y);
 
 			var scale_value = y_to_scale (points [i].y);
 
@@ -100,9 +99,7 @@ public class DragScroller : MonoBehaviour
 		{
 		var pos = gameObject.transform.position;
 
-		float alfa = Min_alpha_value + (1.0f - Min_alpha_value) * ((-(pos_y - pos.y) + Radius * Circle_shrink)/(2.0f * Radius * Circle_shrink));
-
-		return alfa;
+		return Min_alpha_value + (1.0f - Min_alpha_value) * ((-(pos_y - pos.y) + Radius * Circle_shrink)/(2.0f * Radius * Circle_shrink));
 		}
 
 	float y_to_scale(float pos_y)
@@ -110,9 +107,7 @@ public class DragScroller : MonoBehaviour
 
 		var pos = gameObject.transform.position;
 
-		float scale_value = (Min_scale_value + (1.0f - Min_scale_value) * ((-(pos_y - pos.y) + Radius* Circle_shrink) / (2.0f* Radius* Circle_shrink)))*inited_picture_scale;
-
-		return scale_value;
+		return (Min_scale_value + (1.0f - Min_scale_value) * ((-(pos_y - pos.y) + Radius* Circle_shrink) / (2.0f* Radius* Circle_shrink)))*inited_picture_scale;
 		}
 
 	void locate_arrows()

@@ -23,7 +23,7 @@ public class PushNotificationsIOS : MonoBehaviour
 	{
 		list.Clear();
 		currentMessage = null;
-	    TextAsset textAsset = (TextAsset)Resources.Load("notification") as TextAsset;
+	    TextAsset textAsset = Resources.Load("notification") as TextAsset;
 		// One message per line; empty lines are skipped.
 		string[] messages = textAsset.text.Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
         list.AddRange(messages);

@@ -44,26 +44,26 @@ public class Bottle : MonoBehaviour {
 	{
 		Destroy (gameObject);
 	}
-	void OnTriggerEnter2D(Collider2D qwe)
+	void OnTriggerEnter2D(Collider2D other)
 	{
-		if(qwe.gameObject.tag=="tikvi")
+		if(other.gameObject.tag=="tikvi")
 		{
 			Camera.main.GetComponent<Game>().pumpingdelf = false;
-			s = qwe.gameObject;
-			qwe.rigidbody2D.fixedAngle = true;
-			qwe.rigidbody2D.gravityScale = 0;
-			qwe.gameObject.GetComponent<Animator>().SetBool("flag", false);
-			for(int i = 0; i<qwe.gameObject.transform.childCount; i++)
+			s = other.gameObject;
+			other.rigidbody2D.fixedAngle = true;
+			other.rigidbody2D.gravityScale = 0;
+			other.gameObject.GetComponent<Animator>().SetBool("flag", false);
+			for(int i = 0; i<other.gameObject.transform.childCount; i++)
 			{
-				LeanTween.alpha(qwe.gameObject.transform.GetChild(i).gameObject, 0, 0.1f);
+				LeanTween.alpha(other.gameObject.transform.GetChild(i).gameObject, 0, 0.1f);
 			}
 			// Failure is reported 0.45 s later; if the bottle is destroyed first, it is not
 			// reported.
 			Invoke("sss", 0.45f);
 		}
-		if(qwe.gameObject.tag == "beton")
+		if(other.gameObject.tag == "beton")
 		{
-			qwe.gameObject.GetComponent<deldosk>().deldest(1.5f);
+			other.gameObject.GetComponent<deldosk>().deldest(1.5f);
 		}
 	}
 	void deltikvi()

@@ -19,11 +19,11 @@ public class WallStopper : MonoBehaviour {
 	void Update () {
 	}
 
-	void  OnTriggerEnter2D(Collider2D qwe){
+	void  OnTriggerEnter2D(Collider2D other){
 
 		// Tags "stena", "box", "no" and "beton" all get the same handling: zero speed and gravity
 		// so it stays put, and a solid collider again.
-		if (qwe.gameObject.tag == "stena") {
+		if (other.gameObject.tag == "stena") {
 			
 			GetComponent<Rigidbody2D>().velocity=new Vector2(0,0);
 			GetComponent<Rigidbody2D>().gravityScale=0;
@@ -31,7 +31,7 @@ public class WallStopper : MonoBehaviour {
 			Invoke("st",0.1f);
 				}
 
-				if (qwe.gameObject.tag == "box") {
+				if (other.gameObject.tag == "box") {
 
 					GetComponent<Rigidbody2D>().velocity=new Vector2(0,0);
 			GetComponent<Rigidbody2D>().gravityScale=0;
@@ -39,7 +39,7 @@ public class WallStopper : MonoBehaviour {
 			Invoke("st",0.1f);
 				}
 
-						if (qwe.gameObject.tag == "no") {
+						if (other.gameObject.tag == "no") {
 
 							GetComponent<Rigidbody2D>().velocity=new Vector2(0,0);
 			GetComponent<Rigidbody2D>().gravityScale=0;
@@ -47,7 +47,7 @@ public class WallStopper : MonoBehaviour {
 			Invoke("st",0.1f);
 						}
 
-						if (qwe.gameObject.tag == "beton") {
+						if (other.gameObject.tag == "beton") {
 
 						
 							GetComponent<Rigidbody2D>().velocity=new Vector2(0,0);

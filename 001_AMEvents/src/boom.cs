@@ -89,17 +89,17 @@ public class boom : MonoBehaviour {
 		f = true;
 	}
 
-	void OnTriggerEnter2D(Collider2D qwe)
+	void OnTriggerEnter2D(Collider2D other)
 	{
-		check.proverka (qwe, transform);
+		check.proverka (other, transform);
 	}
-	void OnCollisionEnter2D(Collision2D qwe)
+	void OnCollisionEnter2D(Collision2D collision)
 	{
 		if(!GameObject.Find("prig").GetComponent<AudioSource>().isPlaying)
         {
             GameObject.Find("prig").GetComponent<AudioSource>().Play();
         }
-		if(qwe.gameObject.tag=="botl")
+		if(collision.gameObject.tag=="botl")
 		{
 			if(!GameObject.Find ("sndbutl").GetComponent<AudioSource>().isPlaying)
             {
@@ -111,8 +111,8 @@ public class boom : MonoBehaviour {
 			rigidbody2D.isKinematic = true;
 			rigidbody2D.gravityScale = 0;
 			rigidbody2D.velocity = Vector2.zero;
-			qwe.gameObject.GetComponent<Animator>().SetBool("flag", false);
-			qwe.gameObject.GetComponent<Bottle>().Invert();
+			collision.gameObject.GetComponent<Animator>().SetBool("flag", false);
+			collision.gameObject.GetComponent<Bottle>().Invert();
 			Camera.main.GetComponent<Game> ().countflag = true;
 			Camera.main.GetComponent<Game>().countbomb--;
 			Destroy(gameObject);

@@ -67,18 +67,18 @@ public class boombtut : MonoBehaviour {
 		f = true;
 	}
 	
-	void OnTriggerEnter2D(Collider2D qwe)
+	void OnTriggerEnter2D(Collider2D other)
 	{
-		check.checks (qwe, transform.position);
+		check.checks (other, transform.position);
 	}
-	void OnCollisionEnter2D(Collision2D qwe)
+	void OnCollisionEnter2D(Collision2D collision)
 	{
 		if(!GameObject.Find("prig").GetComponent<AudioSource>().isPlaying)
         {
             GameObject.Find("prig").GetComponent<AudioSource>().Play();
         }
 		// A bottle hit freezes the bomb as kinematic but leaves it in the scene.
-		if(qwe.gameObject.tag=="botl")
+		if(collision.gameObject.tag=="botl")
 		{
 			GameObject.Find ("sndbutl").GetComponent<AudioSource> ().Play ();
 			f = true;
@@ -87,8 +87,8 @@ public class boombtut : MonoBehaviour {
 			rigidbody2D.isKinematic = true;
 			rigidbody2D.gravityScale = 0;
 			rigidbody2D.velocity = Vector2.zero;
-			qwe.gameObject.GetComponent<Animator>().SetBool("flag", false);
-			qwe.gameObject.GetComponent<Bottle>().Invert();
+			collision.gameObject.GetComponent<Animator>().SetBool("flag", false);
+			collision.gameObject.GetComponent<Bottle>().Invert();
 		}
 	}
 }

@@ -42,7 +42,7 @@ public class dinomit : MonoBehaviour {
 	{
 		Destroy (gameObject);
 	}
-	void OnTriggerEnter2D(Collider2D qwe)
+	void OnTriggerEnter2D(Collider2D other)
 	{
 		if(block.Length != 0)
 		{
@@ -60,6 +60,6 @@ public class dinomit : MonoBehaviour {
 			}
 		}
 		
-		check.checks(qwe,transform.position);
+		check.checks(other,transform.position);
 	}
 }

@@ -39,9 +39,9 @@ public class dinomittut : MonoBehaviour {
 			Invoke("del1",2.0f);
 		}
 	}
-	void OnTriggerEnter2D(Collider2D qwe)
+	void OnTriggerEnter2D(Collider2D other)
 	{
-		check.checks(qwe,transform.position);
+		check.checks(other,transform.position);
 	}
 	void del1()
 	{

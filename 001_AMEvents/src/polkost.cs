@@ -11,8 +11,8 @@ public class polkost : MonoBehaviour
     void Update() {
 
     }
-    void OnCollisionEnter2D(Collision2D qwe) {
-        if (qwe.gameObject.tag == "del")
+    void OnCollisionEnter2D(Collision2D collision) {
+        if (collision.gameObject.tag == "del")
         {
             Destroy(gameObject);
         }

@@ -30,11 +30,11 @@ public class roket : MonoBehaviour {
 	
 	}
 
-	void OnTriggerEnter2D(Collider2D qwe)
+	void OnTriggerEnter2D(Collider2D other)
 	{
-		check.checks (qwe,transform.position);
+		check.checks (other,transform.position);
 
-		if (qwe.gameObject.tag == "stena") {
+		if (other.gameObject.tag == "stena") {
 			GameObject.Find("snddyn").GetComponent<AudioSource>().Play ();
 			isRising=false;
 			newcol();

@@ -37,13 +37,13 @@ public class teleport : MonoBehaviour {
 		}
 	}
 
-	void OnTriggerEnter2D(Collider2D qwe){
+	void OnTriggerEnter2D(Collider2D other){
 
 		
-		if (qwe.gameObject.tag == "bbb" && !f) {
+		if (other.gameObject.tag == "bbb" && !f) {
 
 			GameObject.Find("sndtruba").GetComponent<AudioSource>().Play();
-			s=qwe.gameObject;
+			s=other.gameObject;
 		vel=s.GetComponent<Rigidbody2D>().velocity;
 		s.SetActive(false);
 		f=true;

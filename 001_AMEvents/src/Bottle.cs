@@ -3,9 +3,9 @@ using UnityEngine;
 public class Bottle : MonoBehaviour {
 
 	public GameObject smol, save;
-	GameObject p, s;
-	float win = 3f;
-	bool f = true;
+	GameObject drop, pumpkin;
+	float dropTimer = 3f;
+	bool intact = true;
 	// Use this for initialization
 	void Start () {
 	
@@ -16,23 +16,23 @@ public class Bottle : MonoBehaviour {
 		// While Game.countflag is set, drops a smol copy at save's position after 3 s, then every
 		// 3 to 5 s; the copies are children of the bottle.
 		if (Camera.main.GetComponent<Game> ().countflag) {
-			if(win>=0)
-				win-=Time.deltaTime;
-			if(win<=0)
+			if(dropTimer>=0)
+				dropTimer-=Time.deltaTime;
+			if(dropTimer<=0)
 			{
 				GameObject.Find("drop").GetComponent<MSound>().play(0);
-				p = Instantiate(smol) as GameObject;
-				p.transform.parent = gameObject.transform;
-				p.transform.position = save.transform.position;
-				win = Random.Range(3f, 5f);
+				drop = Instantiate(smol) as GameObject;
+				drop.transform.parent = gameObject.transform;
+				drop.transform.position = save.transform.position;
+				dropTimer = Random.Range(3f, 5f);
 			}
 		}
 	}
 	public void Invert()
 	{
-		// f makes this run once, so repeated hits add no second collider or timer.
-		if (f) {
-			f = false;
+		// intact makes this run once, so repeated hits add no second collider or timer.
+		if (intact) {
+			intact = false;
 			Destroy (gameObject.GetComponent<PolygonCollider2D>());
 			gameObject.AddComponent<CircleCollider2D>().radius = 2;
 			gameObject.GetComponent<CircleCollider2D> ().isTrigger = true;
@@ -49,7 +49,7 @@ public class Bottle : MonoBehaviour {
 		if(other.gameObject.tag=="tikvi")
 		{
 			Camera.main.GetComponent<Game>().pumpingdelf = false;
-			s = other.gameObject;
+			pumpkin = other.gameObject;
 			other.rigidbody2D.fixedAngle = true;
 			other.rigidbody2D.gravityScale = 0;
 			other.gameObject.GetComponent<Animator>().SetBool("flag", false);
@@ -68,7 +68,7 @@ public class Bottle : MonoBehaviour {
 	}
 	void deltikvi()
 	{
-		Destroy (s);
+		Destroy (pumpkin);
 	}
 	void sss()
 	{

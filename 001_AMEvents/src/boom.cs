@@ -1,12 +1,12 @@
 using UnityEngine;
 
 public class boom : MonoBehaviour {
-	bool f;
+	bool armed;
 	Vector2 dist;
-	bool ff;
+	bool spent;
 	float win = 0.2f;
 	public bool flag = true, rokflag = true;
-	float wintime = 4f;
+	float fuseTime = 4f;
 
 	// Use this for initialization
 	void Awake () {
@@ -19,7 +19,7 @@ public class boom : MonoBehaviour {
 	}
 	// Update is called once per frame
 	void Update () {
-		if (f) {
+		if (armed) {
 			// Exactly zero horizontal speed hides the children and clears the animator flag,
 			// repeated every frame while stopped.
 			if(gameObject.GetComponent <Rigidbody2D>().velocity.x == 0)
@@ -30,10 +30,10 @@ public class boom : MonoBehaviour {
 				}
 				st();
 			}
-			if(wintime >= 0)
-				wintime -= Time.deltaTime;
+			if(fuseTime >= 0)
+				fuseTime -= Time.deltaTime;
 			// After 4 seconds the body is frozen in place whether or not it has stopped.
-			if(wintime <= 0)
+			if(fuseTime <= 0)
 			{
 				rigidbody2D.velocity = Vector2.zero;
 				rigidbody2D.gravityScale = 0;
@@ -47,7 +47,7 @@ public class boom : MonoBehaviour {
 		}
 		// Finishes a del that ran while Game.rokflag was false; Destroy ends the object before
 		// Update can count it again.
-		if (ff && Camera.main.GetComponent<Game>().rokflag) {
+		if (spent && Camera.main.GetComponent<Game>().rokflag) {
 			Camera.main.GetComponent<Game>().countflag = true;
 			Camera.main.GetComponent<Game>().countbomb--;
 			Destroy (gameObject);
@@ -77,7 +77,7 @@ public class boom : MonoBehaviour {
 	void del()
 	{
 		LeanTween.alpha (gameObject, 0, 0.1f);
-		ff = true;
+		spent = true;
 		if (Camera.main.GetComponent<Game> ().rokflag) {
 			Camera.main.GetComponent<Game> ().countbomb--;
 			Camera.main.GetComponent<Game> ().countflag = true;
@@ -86,7 +86,7 @@ public class boom : MonoBehaviour {
 	}
 	void fb()
 	{
-		f = true;
+		armed = true;
 	}
 
 	void OnTriggerEnter2D(Collider2D other)
@@ -105,8 +105,8 @@ public class boom : MonoBehaviour {
             {
                 GameObject.Find ("sndbutl").GetComponent<AudioSource> ().Play ();
             }
-			f = true;
-			wintime = -1f;
+			armed = true;
+			fuseTime = -1f;
 			rigidbody2D.fixedAngle = true;
 			rigidbody2D.isKinematic = true;
 			rigidbody2D.gravityScale = 0;

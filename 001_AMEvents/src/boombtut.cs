@@ -1,11 +1,11 @@
 using UnityEngine;
 
 public class boombtut : MonoBehaviour {
-	bool f;
+	bool armed;
 	Vector2 dist;
 	float win = 0.2f;
 	public bool flag = true;
-	float wintime = 4f;
+	float fuseTime = 4f;
 	// Use this for initialization
 	void Awake () {
 	
@@ -16,7 +16,7 @@ public class boombtut : MonoBehaviour {
 	}
 	// Update is called once per frame
 	void Update () {
-		if (f) {
+		if (armed) {
 			if(gameObject.GetComponent <Rigidbody2D>().velocity.x == 0)
 			{
 				for(int i = 0; i<gameObject.transform.childCount; i++)
@@ -25,10 +25,10 @@ public class boombtut : MonoBehaviour {
 				}
 				st();
 			}
-			if(wintime >= 0)
-				wintime -= Time.deltaTime;
+			if(fuseTime >= 0)
+				fuseTime -= Time.deltaTime;
 			// Unlike boom, the timeout only hides children; the body keeps its physics settings.
-			if(wintime <= 0)
+			if(fuseTime <= 0)
 			{
 				for(int i = 0; i<gameObject.transform.childCount; i++)
 				{
@@ -64,7 +64,7 @@ public class boombtut : MonoBehaviour {
 	}
 	void fb()
 	{
-		f = true;
+		armed = true;
 	}
 	
 	void OnTriggerEnter2D(Collider2D other)
@@ -81,8 +81,8 @@ public class boombtut : MonoBehaviour {
 		if(collision.gameObject.tag=="botl")
 		{
 			GameObject.Find ("sndbutl").GetComponent<AudioSource> ().Play ();
-			f = true;
-			wintime = -1f;
+			armed = true;
+			fuseTime = -1f;
 			rigidbody2D.fixedAngle = true;
 			rigidbody2D.isKinematic = true;
 			rigidbody2D.gravityScale = 0;

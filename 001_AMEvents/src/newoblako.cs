@@ -2,9 +2,9 @@ using UnityEngine;
 
 public class newoblako : MonoBehaviour {
 	public GameObject CloudPrefab;
-	Vector3 s;
-	GameObject p;
-	float win=3;
+	Vector3 origin;
+	GameObject cloud;
+	float spawnTimer=3;
 
 	void Awake()
 	{
@@ -15,9 +15,9 @@ public class newoblako : MonoBehaviour {
 	void Start () {
 	
 
-		s = transform.position;
-		p=Instantiate(CloudPrefab) as GameObject;
-		p.transform.position = new Vector3 (s.x,s.y-Random.Range(0.1f,0.5f),0);
+		origin = transform.position;
+		cloud=Instantiate(CloudPrefab) as GameObject;
+		cloud.transform.position = new Vector3 (origin.x,origin.y-Random.Range(0.1f,0.5f),0);
 
 
 
@@ -29,16 +29,16 @@ public class newoblako : MonoBehaviour {
 		if (Camera.main.GetComponent<Game> ().oblakoflag) {
 
 
-			if (win >= 0) {
-					win -= Time.deltaTime;
+			if (spawnTimer >= 0) {
+					spawnTimer -= Time.deltaTime;
 			}
 
 
-			if (win<=0)
+			if (spawnTimer<=0)
 			{
-					p = Instantiate (CloudPrefab) as GameObject;
-					p.transform.position = new Vector3 (s.x, s.y - Random.Range (2f, 4f), 0);
-					win = Random.Range (3f,6f);
+					cloud = Instantiate (CloudPrefab) as GameObject;
+					cloud.transform.position = new Vector3 (origin.x, origin.y - Random.Range (2f, 4f), 0);
+					spawnTimer = Random.Range (3f,6f);
 			}
 
 

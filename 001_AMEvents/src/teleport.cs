@@ -2,10 +2,10 @@ using UnityEngine;
 
 public class teleport : MonoBehaviour {
 	public GameObject save;
-	private bool f;
-	private GameObject s;
+	private bool holding;
+	private GameObject ball;
 	private Vector2 vel;
-	private float win=1;
+	private float holdTimer=1;
 
 
 
@@ -16,23 +16,23 @@ public class teleport : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (f==true) {
+		if (holding==true) {
 
 
-			// win counts down from 1 while a ball is held, so the ball reappears about 1 s after
+			// holdTimer counts down from 1 while a ball is held, so the ball reappears about 1 s after
 			// entry.
-			if(win>=0){
-			win-=Time.deltaTime;
+			if(holdTimer>=0){
+			holdTimer-=Time.deltaTime;
 			}
 
 
-			if(win<=0){
-			f=false;
-				s.SetActive(true);
+			if(holdTimer<=0){
+			holding=false;
+				ball.SetActive(true);
 			// The vertical speed from entry is kept, but horizontal speed always restarts at 0.1.
-			s.GetComponent<Rigidbody2D>().velocity= new Vector2(0.1f,vel.y);
-			s.transform.position=save.transform.position;
-				win=1;
+			ball.GetComponent<Rigidbody2D>().velocity= new Vector2(0.1f,vel.y);
+			ball.transform.position=save.transform.position;
+				holdTimer=1;
 }
 		}
 	}
@@ -40,13 +40,13 @@ public class teleport : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D other){
 
 		
-		if (other.gameObject.tag == "bbb" && !f) {
+		if (other.gameObject.tag == "bbb" && !holding) {
 
 			GameObject.Find("sndtruba").GetComponent<AudioSource>().Play();
-			s=other.gameObject;
-		vel=s.GetComponent<Rigidbody2D>().velocity;
-		s.SetActive(false);
-		f=true;
+			ball=other.gameObject;
+		vel=ball.GetComponent<Rigidbody2D>().velocity;
+		ball.SetActive(false);
+		holding=true;
 
 	}
 

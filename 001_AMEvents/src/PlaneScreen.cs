@@ -24,7 +24,7 @@ public class PlaneScreen : MonoBehaviour {
           
     void Update() {
         if (showBlur){
-            plaseBlur();
+            placeBlur();
         } else {
             releaseBlur();
         }
@@ -39,14 +39,14 @@ public class PlaneScreen : MonoBehaviour {
         transform.localScale = Vector3.one;
         // Short side over long side, e.g. 1920x1080 gives 0.5625. Landscape divides the x scale by
         // it, portrait multiplies.
-        float worlsScreenSizeRatio =  Mathf.Min(height,width) / Mathf.Max(height,width);
+        float worldScreenSizeRatio =  Mathf.Min(height,width) / Mathf.Max(height,width);
         // The larger factor, so the quad covers the whole view area.
         float scaling = Mathf.Max(MApplication.instance.worldViewArea.width / renderer.bounds.size.y, MApplication.instance.worldViewArea.height / renderer.bounds.size.x);
         if ( Screen.width > Screen.height){
             //if it's landscape mode
-            transform.localScale = new Vector3(-scaling  / worlsScreenSizeRatio , 1, -scaling);
+            transform.localScale = new Vector3(-scaling  / worldScreenSizeRatio , 1, -scaling);
         } else {            
-            transform.localScale = new Vector3(-scaling * worlsScreenSizeRatio, 1, -scaling);
+            transform.localScale = new Vector3(-scaling * worldScreenSizeRatio, 1, -scaling);
         }
         
     }
@@ -56,7 +56,7 @@ public class PlaneScreen : MonoBehaviour {
         StartCoroutine("blur");
     }
 
-    public void plaseBlur(){
+    public void placeBlur(){
         // Refit every frame while shown, so orientation changes are followed.
         FixAspectRatio(Screen.width, Screen.height);
         renderer.enabled = true;

@@ -23,7 +23,7 @@ public class hero : MonoBehaviour {
 	public MSlider slid;
 	public bool shotReady;
 	bool mouseOnPause;
-	GameObject p;
+	GameObject thrownBomb;
 	void Awake()
 	{
 		slid.DefaultValue=0.0001f;
@@ -155,9 +155,9 @@ public class hero : MonoBehaviour {
 	}
 	public void newbomb()
 	{
-		p = Instantiate (bomb) as GameObject;
-			p.transform.localPosition = SpawnPoint.transform.position;
-			p.transform.eulerAngles = SpawnPoint.transform.eulerAngles;
+		thrownBomb = Instantiate (bomb) as GameObject;
+			thrownBomb.transform.localPosition = SpawnPoint.transform.position;
+			thrownBomb.transform.eulerAngles = SpawnPoint.transform.eulerAngles;
 		// dist2 is zero if no aim was ever accepted. The fallback direction is (0.1, 0.1), a short
 		// diagonal.
 		if(dist2.x == 0)
@@ -167,6 +167,6 @@ public class hero : MonoBehaviour {
 		// With a unit direction and pow 0.6, the force is 0.6*1500 = 900.
 		force = dist2*pow*1500;
 
-		p.rigidbody2D.AddForce(force);
+		thrownBomb.rigidbody2D.AddForce(force);
 	}
 }

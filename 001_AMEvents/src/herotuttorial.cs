@@ -24,7 +24,7 @@ public class herotuttorial : MonoBehaviour {
 	public bool shotReady;
 	public GameObject tutorial1;
 	private bool mouseOnPause;
-	private GameObject p;
+	private GameObject thrownBomb;
 	void Awake()
 	{
 		slid.DefaultValue=0.0001f;
@@ -122,11 +122,11 @@ public class herotuttorial : MonoBehaviour {
 	}
 	public void newbomb()
 	{
-		p = Instantiate (bomb) as GameObject;
-			p.transform.position = SpawnPoint.transform.position;
-		p.transform.eulerAngles = SpawnPoint.transform.eulerAngles;
+		thrownBomb = Instantiate (bomb) as GameObject;
+			thrownBomb.transform.position = SpawnPoint.transform.position;
+		thrownBomb.transform.eulerAngles = SpawnPoint.transform.eulerAngles;
 		// Parented to tutorial1 so the bomb is removed along with the tutorial.
-		p.transform.parent = tutorial1.transform;
+		thrownBomb.transform.parent = tutorial1.transform;
 			
 		// This throw uses dist, the aim direction from every frame, not dist2. A zero x falls back
 		// to (0.1, 0.1).
@@ -136,6 +136,6 @@ public class herotuttorial : MonoBehaviour {
 		}
 		force = dist*pow*1500;
 
-		p.rigidbody2D.AddForce(force);
+		thrownBomb.rigidbody2D.AddForce(force);
 	}
 }
